@@ -1,0 +1,30 @@
+using System.Diagnostics.CodeAnalysis;
+using DevExpress.Utils.Localization;
+using DevExpress.XtraScheduler;
+using DevExpress.Xpf.Scheduler;
+using DevExpress.Xpf.Scheduler.UI;
+using GARNENO.AutoPlayManager.DialogBoxes.Xaml;
+using GARNENO.AutoPlayManager.Options;
+using GARNENO.AutoPlayManager.Properties;
+using GARNENO.RadioStreaming.Data;
+using GARNENO.RadioStreaming.Events;
+using GARNENO.RadioStreaming.ManagementAreas.Xaml;
+using GARNENO.RadioStreaming.Toolbox;
+using IxteRix.GlobalHelper;
+using GARNENO.RadioStreaming.Data.Playlist;
+
+namespace GARNENO.AutoPlayManager
+{
+    public class PlaylistFormController : AppointmentFormController
+    {
+        /// <summary>
+        /// Passes the scheduler control and appointment straight to the DevExpress base, so the
+        /// form behaves exactly as AppointmentFormController does.
+        /// </summary>
+        public PlaylistFormController(SchedulerControl control, Appointment apt)
+            : base(control, apt) {
+         
+            
+        }
+    }
+}

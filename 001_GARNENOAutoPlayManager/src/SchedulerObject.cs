@@ -1,0 +1,28 @@
+using System;
+using DevExpress.XtraScheduler;
+using DevExpress.XtraScheduler.Native;
+
+
+
+namespace GARNENO.AutoPlayManager
+{
+    [Serializable()]
+    public class SchedulerObject
+    {
+        public enum ObjectType
+        {
+            Playlist,
+            Shuffle
+        }
+
+		public SchedulerObject(ObjectType type, object obj)
+        {
+            Object = obj;
+            Type = type;
+        }
+
+        public Guid MyRunId { get; set; }
+        public object Object { get; private set; }
+        public ObjectType Type { get; set; }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using IxteRix.GlobalHelper;
+using System.Collections.ObjectModel;
+
+namespace GARNENO.SimpleShufflePL
+{
+  internal static class ShuffleHelper
+  {
+    public static IEnumerable<String> GetGenrePool()
+    {
+      var c = new Collection<String>();
+      // While a designer renders the screen, the song database is not touched and an empty list is
+      // returned instead.
+      if (Helper.IsInDesignModeStatic) {
+        return c;
+      }
+      return SimpleShufflePl.TheSongDatabase.TheGenrePool;
+    }
+
+    /// <summary>
+    /// Returns the database's own collection, so callers adding to it change the shared pool.
+    /// </summary>
+    public static Collection<String> GetCategoryPool()
+    {
+      var c = new Collection<String>();
+      if (Helper.IsInDesignModeStatic)
+      {
+        return c;
+      }
+      return SimpleShufflePl.TheSongDatabase.TheCategoryPool;
+    }
+  }
+}
