@@ -1,0 +1,99 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using GARNENO.PluginManagement;
+using GARNENO.RadioStreaming;
+using GARNENO.SimpleShufflePL;
+using IxteRix.Options;
+
+namespace Example
+{
+    /// <summary>
+    /// Does the host's part: hands the init objects to the plug-ins, places what they give back
+    /// and unloads them on close. The song list stands for the database editor.
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        private readonly SongDatabase _database;
+        private readonly RadioStreamManager _stream = new RadioStreamManager();
+        private readonly SelectedSongItemCollection _selectedSongs = new SelectedSongItemCollection();
+        private readonly List<PlugInBase> _plugins;
+
+        public MainWindow(string songDatabaseFolder)
+        {
+            InitializeComponent();
+            _database = new SongDatabase(songDatabaseFolder);
+            SongList.ItemsSource = _database.Songs;
+
+            var objects = CreateInitObjects();
+            _plugins = CreatePlugins();
+            foreach (var plugin in _plugins)
+            {
+                plugin.Initialize(objects);
+                plugin.UpdatUI(Place);
+            }
+        }
+
+        private ArrayList CreateInitObjects()
+        {
+            return new ArrayList
+            {
+                new SongDatabase.GetSongdatabaseDelegate(() => _database),
+                new RadioStreamManager.IsPlayingDelegate(() => _stream.IsPlaying),
+                _stream,
+                _selectedSongs
+            };
+        }
+
+        private List<PlugInBase> CreatePlugins()
+        {
+            return new List<PlugInBase> { new SimpleShufflePl() };
+        }
+
+        /// <summary>Places a tab, a toolbar command with its handlers or a status icon.</summary>
+        private void Place(UiParameter parameter)
+        {
+            var tab = parameter as TabbedParameter;
+            if (tab != null)
+            {
+                Tabs.Items.Add(new TabItem { Header = tab.Header, Content = tab.Content });
+                return;
+            }
+
+            var tool = parameter as ToolbarParameter;
+            if (tool != null)
+            {
+                CommandBindings.Add(new CommandBinding(tool.UiCommand, tool.Handler, tool.CanExecuteHandler));
+                var content = new StackPanel { Orientation = Orientation.Horizontal };
+                content.Children.Add(new Image { Source = tool.Icon, Width = 16, Height = 16 });
+                content.Children.Add(new TextBlock { Text = tool.UiCommand.Text });
+                Toolbar.Items.Add(new Button { Command = tool.UiCommand, ToolTip = tool.ToolTip, Content = content });
+                return;
+            }
+
+            var status = parameter as StatusParameter;
+            if (status != null)
+            {
+                var icon = new Image { Source = status.Icon, Width = 16, Height = 16, ToolTip = status.ToolTip };
+                if (status.DataBinding != null) icon.SetBinding(OpacityProperty, status.DataBinding);
+                StatusIcons.Items.Add(icon);
+            }
+        }
+
+        private void OnSongSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            foreach (Song song in e.RemovedItems) _selectedSongs.Remove(song);
+            foreach (Song song in e.AddedItems) _selectedSongs.Add(song);
+        }
+
+        protected override void OnClosed(EventArgs e)
+        {
+            foreach (var plugin in _plugins) plugin.Unload();
+            OptionManager.Instance.Save();
+            base.OnClosed(e);
+        }
+    }
+}
