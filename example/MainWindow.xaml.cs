@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using GARNENO.PluginManagement;
 using GARNENO.RadioStreaming;
+using GARNENO.AutoTrimPlugin;
 using GARNENO.SimpleShufflePL;
 using IxteRix.Options;
 
@@ -50,7 +51,7 @@ namespace Example
 
         private List<PlugInBase> CreatePlugins()
         {
-            return new List<PlugInBase> { new SimpleShufflePl() };
+            return new List<PlugInBase> { new SimpleShufflePl(), new AutoTrimPl() };
         }
 
         /// <summary>Places a tab, a toolbar command with its handlers or a status icon.</summary>
