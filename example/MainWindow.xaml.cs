@@ -1,13 +1,17 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using GARNENO.AutoPlayManager;
+using GARNENO.BassTools;
 using GARNENO.PluginManagement;
 using GARNENO.RadioStreaming;
 using GARNENO.AutoTrimPlugin;
 using GARNENO.SimpleShufflePL;
+using IxteRix.GlobalHelper;
 using IxteRix.Options;
 
 namespace Example
@@ -21,6 +25,7 @@ namespace Example
         private readonly SongDatabase _database;
         private readonly RadioStreamManager _stream = new RadioStreamManager();
         private readonly SelectedSongItemCollection _selectedSongs = new SelectedSongItemCollection();
+        private readonly PreviewVolumeControl _volume = new PreviewVolumeControl();
         private readonly List<PlugInBase> _plugins;
 
         public MainWindow(string songDatabaseFolder)
@@ -28,6 +33,7 @@ namespace Example
             InitializeComponent();
             _database = new SongDatabase(songDatabaseFolder);
             SongList.ItemsSource = _database.Songs;
+            SongGrid.ItemsSource = _database.Songs;
 
             var objects = CreateInitObjects();
             _plugins = CreatePlugins();
@@ -40,18 +46,25 @@ namespace Example
 
         private ArrayList CreateInitObjects()
         {
+            var playlists = new FilePool { Extension = ".playlist" };
+            playlists.Initialize(Path.Combine(_database.Folder, "Playlists"));
             return new ArrayList
             {
                 new SongDatabase.GetSongdatabaseDelegate(() => _database),
                 new RadioStreamManager.IsPlayingDelegate(() => _stream.IsPlaying),
                 _stream,
-                _selectedSongs
+                _selectedSongs,
+                playlists,
+                new PluginObjectWrapper("Prelisten", new GenericDelegates.FloatDelegate(() => _volume.PrelistenVolume)),
+                new PluginObjectWrapper("PlInfoArea", InfoArea),
+                new PluginObjectWrapper("SongGrid", SongGrid),
+                new PluginObjectWrapper("VolumeControl", _volume)
             };
         }
 
         private List<PlugInBase> CreatePlugins()
         {
-            return new List<PlugInBase> { new SimpleShufflePl(), new AutoTrimPl() };
+            return new List<PlugInBase> { new SimpleShufflePl(), new AutoPlayManagerPl(), new AutoTrimPl() };
         }
 
         /// <summary>Places a tab, a toolbar command with its handlers or a status icon.</summary>

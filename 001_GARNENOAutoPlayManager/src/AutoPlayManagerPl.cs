@@ -181,7 +181,9 @@ namespace GARNENO.AutoPlayManager
         public override void UpdatUI(PluginManager.UiUpdateDelegate updateMethod)
         {
             var img = IxteRix.GlobalHelper.Helper.LoadResourceBitmap(Assembly.GetExecutingAssembly(), @"resources/calendar_today.ico");
-            updateMethod(new TabbedParameter { UniqueId = "AutoPlayManager", Header = Resources.str_Name, Icon = img, Content = new AutoPlayManagerView(_playlistPool), });
+            var view = new AutoPlayManagerView(_playlistPool);
+            Model = view.DataModel;
+            updateMethod(new TabbedParameter { UniqueId = "AutoPlayManager", Header = Resources.str_Name, Icon = img, Content = view, });
             img = IxteRix.GlobalHelper.Helper.LoadResourceBitmap(Assembly.GetExecutingAssembly(), @"resources/calendar-execute.ico");
             // The status icon's opacity follows Model.IsPlaying, so the binding only updates if
             // Model raises change notifications.

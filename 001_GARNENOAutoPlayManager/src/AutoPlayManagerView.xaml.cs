@@ -6,8 +6,6 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
-using DevExpress.Schedule;
-using DevExpress.Utils;
 using DevExpress.Xpf.Bars;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Grid;
@@ -15,11 +13,9 @@ using DevExpress.Xpf.Scheduler;
 using DevExpress.XtraScheduler;
 using GARNENO.AutoPlayManager.Properties;
 using GARNENO.RadioStreaming;
-using GARNENO.RadioStreaming.SmartSelect;
 using GARNENO.StandardDialogs;
 using IxteRix.DevExpressHelper;
 using IxteRix.GlobalHelper;
-using IxteRix.PluginManagement;
 
 namespace GARNENO.AutoPlayManager {
     /// <summary>

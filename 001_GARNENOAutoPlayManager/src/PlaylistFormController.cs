@@ -1,17 +1,10 @@
 using System.Diagnostics.CodeAnalysis;
-using DevExpress.Utils.Localization;
 using DevExpress.XtraScheduler;
 using DevExpress.Xpf.Scheduler;
 using DevExpress.Xpf.Scheduler.UI;
-using GARNENO.AutoPlayManager.DialogBoxes.Xaml;
 using GARNENO.AutoPlayManager.Options;
 using GARNENO.AutoPlayManager.Properties;
-using GARNENO.RadioStreaming.Data;
-using GARNENO.RadioStreaming.Events;
-using GARNENO.RadioStreaming.ManagementAreas.Xaml;
-using GARNENO.RadioStreaming.Toolbox;
 using IxteRix.GlobalHelper;
-using GARNENO.RadioStreaming.Data.Playlist;
 
 namespace GARNENO.AutoPlayManager
 {

@@ -69,8 +69,8 @@ namespace GARNENO.AutoPlayManager {
         {
             get
             {
-                PlayList pl = Appointment.CustomFields[AutoPlayManagerModel.FieldWrappedObjectName] as PlayList;
-                return pl == null;
+                SchedulerObject wrapper = Appointment.CustomFields[AutoPlayManagerModel.FieldWrappedObjectName] as SchedulerObject;
+                return wrapper == null || wrapper.Type != SchedulerObject.ObjectType.Playlist;
             }
         }
 

@@ -1,6 +1,5 @@
 using System;
 using DevExpress.XtraScheduler;
-using DevExpress.XtraScheduler.Native;
 
 
 

@@ -45,17 +45,6 @@ namespace GARNENO.RadioStreaming
             get { return Artist + " - " + Title; }
         }
 
-        /// <summary>The picture beside the song file with the same name and .jpg or .png, or null.</summary>
-        public ImageSource CoverImage
-        {
-            get
-            {
-                if (string.IsNullOrEmpty(FullPath)) return null;
-                var cover = new[] { ".jpg", ".png" }.Select(e => Path.ChangeExtension(FullPath, e)).FirstOrDefault(File.Exists);
-                return cover == null ? null : new BitmapImage(new Uri(Path.GetFullPath(cover)));
-            }
-        }
-
         public static Song Parse(string line, string folder)
         {
             var f = line.Split('\t');
@@ -95,6 +84,26 @@ namespace GARNENO.RadioStreaming
         private void NotifyPropertyChanged(string info)
         {
             if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(info));
+        }
+    }
+
+    /// <summary>
+    /// The song's cover, kept outside Song so that songs serialize where WPF is missing.
+    /// </summary>
+    public static class SongCover
+    {
+        extension(Song song)
+        {
+            /// <summary>The picture beside the song file with the same name and .jpg or .png, or null.</summary>
+            public ImageSource CoverImage
+            {
+                get
+                {
+                    if (string.IsNullOrEmpty(song.FullPath)) return null;
+                    var cover = new[] { ".jpg", ".png" }.Select(e => Path.ChangeExtension(song.FullPath, e)).FirstOrDefault(File.Exists);
+                    return cover == null ? null : new BitmapImage(new Uri(Path.GetFullPath(cover)));
+                }
+            }
         }
     }
 

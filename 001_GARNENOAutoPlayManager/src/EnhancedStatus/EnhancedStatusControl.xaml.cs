@@ -14,6 +14,7 @@ namespace GARNENO.AutoPlayManager.EnhancedStatus {
             InitializeComponent ();
 
             Model = new EnhancedStatusModel ();
+            DataContext = Model;
         }
     }
 }

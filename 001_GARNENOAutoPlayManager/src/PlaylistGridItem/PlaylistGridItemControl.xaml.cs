@@ -1,6 +1,7 @@
 using System.Windows;
 using System.ComponentModel;
 using System.Windows.Controls;
+using System.Windows.Media;
 using IxteRix.GlobalHelper;
 
 namespace GARNENO.AutoPlayManager.PlaylistGridItem
@@ -41,6 +42,8 @@ namespace GARNENO.AutoPlayManager.PlaylistGridItem
         public PlaylistGridItemControl()
 		{
 			InitializeComponent();
+			Loaded += OnLoaded;
+			Unloaded += OnUnloaded;
 		}
 
         #endregion
@@ -58,6 +61,42 @@ namespace GARNENO.AutoPlayManager.PlaylistGridItem
             // TheFileDesc.
             instance.DataModel = new PlaylistGridItemModel(e.NewValue as FileDesc);
             instance.NotifyPropertyChanged("DataModel");
+        }
+
+        #endregion
+
+        #region Cover flow
+
+        private AutoPlayManagerView _view;
+
+        /// <summary>
+        /// The tile follows the cover flow of the view it sits in.
+        /// </summary>
+        private void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            if (_view != null) return;
+
+            DependencyObject parent = this;
+            while (parent != null && !(parent is AutoPlayManagerView))
+                parent = VisualTreeHelper.GetParent(parent);
+
+            _view = parent as AutoPlayManagerView;
+            if (_view != null) _view.CoverChangeElapsed += OnCoverChangeElapsed;
+        }
+
+        private void OnUnloaded(object sender, RoutedEventArgs e)
+        {
+            if (_view != null) _view.CoverChangeElapsed -= OnCoverChangeElapsed;
+            _view = null;
+        }
+
+        /// <summary>
+        /// Called on a pool thread (notify false) and then on the UI thread (notify true).
+        /// </summary>
+        private void OnCoverChangeElapsed(bool notify)
+        {
+            var model = DataModel;
+            if (model != null) model.ChangeCover(notify);
         }
 
         #endregion

@@ -25,6 +25,8 @@ namespace GARNENO.AutoPlayManager.PlaylistGridItem
         private int _numItems;
         private TimeSpan _duration;
         private string _previewInfo;
+        private PlayList _playlist;
+        private int _coverIndex;
 
         #endregion
 
@@ -48,7 +50,7 @@ namespace GARNENO.AutoPlayManager.PlaylistGridItem
         {
             EventLogging.Log(string.Format("Initialize {0}", _fileDesc.Path), false);
 
-            var playlist = PlayList.StaticLoad(_fileDesc.Path);
+            var playlist = _playlist = PlayList.StaticLoad(_fileDesc.Path);
             
             Name = _fileDesc.Name;
             Pathname = _fileDesc.Path;
@@ -83,6 +85,32 @@ namespace GARNENO.AutoPlayManager.PlaylistGridItem
                 Previewer.Stop();
             else
                 Previewer.Start();
+        }
+
+        /// <summary>
+        /// One step of the cover flow. The pool-thread call (notify false) moves CoverImage to the
+        /// next song of the playlist that has a cover, frozen so the UI thread may use it; the
+        /// UI-thread call (notify true) announces it.
+        /// </summary>
+        public void ChangeCover(bool notify)
+        {
+            if (notify)
+            {
+                NotifyPropertyChanged("CoverImage");
+                return;
+            }
+
+            for (var i = 1; i <= _playlist.Count; i++)
+            {
+                var index = (_coverIndex + i) % _playlist.Count;
+                var cover = _playlist[index].CoverImage;
+                if (cover == null) continue;
+
+                cover.Freeze();
+                _coverIndex = index;
+                CoverImage = cover;
+                return;
+            }
         }
 
         #endregion

@@ -6,7 +6,6 @@ using GARNENO.BassTools;
 using GARNENO.RadioStreaming;
 using IxteRix.GlobalHelper;
 using System.ComponentModel;
-using Un4seen.BassWasapi;
 using Un4seen.Bass;
 
 namespace GARNENO.AutoPlayManager.PreviewManagement
