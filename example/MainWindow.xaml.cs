@@ -97,6 +97,15 @@ namespace Example
             }
         }
 
+        /// <summary>The host's options dialog: a page for each plug-in's options.</summary>
+        private void OnOptionsClick(object sender, RoutedEventArgs e)
+        {
+            var pages = new TabControl();
+            foreach (var options in new[] { OptionManager.Instance.Getoptions<GARNENO.AutoPlayManager.Options.AutoPlayManagerOptions>(), OptionManager.Instance.Getoptions<AutoTrimOptions>() })
+                pages.Items.Add(new TabItem { Header = options.GetOptionsTitle(), Content = options.GetOptionsControl() });
+            new Window { Title = "Options", Owner = this, Width = 600, Height = 400, Content = pages }.ShowDialog();
+        }
+
         private void OnSongSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             foreach (Song song in e.RemovedItems) _selectedSongs.Remove(song);
