@@ -1,10 +1,10 @@
 // Stand-in for the host program's audio tools (GARNENO.BassTools): the BASS playback engine, a
 // device that plays a file by advancing its position over the file's length (WAV files, whose
-// length it reads from the header), and the host's prelisten volume.
+// length NAudio reads), and the host's prelisten volume.
 using System;
 using System.IO;
-using System.Text;
 using System.Threading;
+using NAudio.Wave;
 using Un4seen.Bass;
 
 namespace GARNENO.BassTools
@@ -116,37 +116,20 @@ namespace GARNENO.BassTools
             if (ended) Stop(StopReasons.EndOfFile);
         }
 
-        /// <summary>The length in seconds from a WAV header (data chunk size over byte rate), or 0.</summary>
+        /// <summary>The length in seconds of a WAV file, or 0.</summary>
         private static double ReadWavLength(string file)
         {
-            if (!File.Exists(file)) return 0;
             try
             {
-                using (var reader = new BinaryReader(File.OpenRead(file)))
+                using (var reader = new WaveFileReader(file))
                 {
-                    if (Encoding.ASCII.GetString(reader.ReadBytes(4)) != "RIFF") return 0;
-                    reader.ReadInt32();
-                    if (Encoding.ASCII.GetString(reader.ReadBytes(4)) != "WAVE") return 0;
-                    var byteRate = 0;
-                    while (reader.BaseStream.Position + 8 <= reader.BaseStream.Length)
-                    {
-                        var id = Encoding.ASCII.GetString(reader.ReadBytes(4));
-                        var size = reader.ReadInt32();
-                        if (id == "data") return byteRate > 0 ? (double)size / byteRate : 0;
-                        var next = reader.BaseStream.Position + size + (size & 1);
-                        if (id == "fmt ")
-                        {
-                            reader.ReadBytes(8);
-                            byteRate = reader.ReadInt32();
-                        }
-                        reader.BaseStream.Position = next;
-                    }
+                    return reader.TotalTime.TotalSeconds;
                 }
             }
-            catch (IOException)
+            catch (Exception)
             {
+                return 0;
             }
-            return 0;
         }
     }
 
