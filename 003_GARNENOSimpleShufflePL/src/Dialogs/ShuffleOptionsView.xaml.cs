@@ -32,6 +32,7 @@ namespace GARNENO.SimpleShufflePL.Dialogs
         /// </summary>
         private void OnSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            if (e.OriginalSource != OptionGrid) return; // the cells' combo boxes bubble their own
             var model = (SimpleShufflePl)DataContext;
             foreach (ShuffleOption option in e.RemovedItems) model.SelectedOption.Remove(option);
             foreach (ShuffleOption option in e.AddedItems) model.SelectedOption.Add(option);

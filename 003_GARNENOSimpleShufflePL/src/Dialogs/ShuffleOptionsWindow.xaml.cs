@@ -171,6 +171,7 @@ namespace GARNENO.SimpleShufflePL.Dialogs
                 {
                     Filter = string.Format("{0} ({1})|*{2}", Properties.Resources.str_ShuffleOptionsDocName, Properties.Resources.str_ShuffleExtension, Properties.Resources.str_ShuffleExtension),
                     InitialDirectory = SimpleShufflePl.DefaultFolder,
+                    DefaultExt = Properties.Resources.str_ShuffleExtension,
                     Title = Properties.Resources.str_SaveShuffleCaption
                 };
 
