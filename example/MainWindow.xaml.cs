@@ -104,6 +104,8 @@ namespace Example
             foreach (var options in new[] { OptionManager.Instance.Getoptions<GARNENO.AutoPlayManager.Options.AutoPlayManagerOptions>(), OptionManager.Instance.Getoptions<AutoTrimOptions>() })
                 pages.Items.Add(new TabItem { Header = options.GetOptionsTitle(), Content = options.GetOptionsControl() });
             new Window { Title = "Options", Owner = this, Width = 600, Height = 400, Content = pages }.ShowDialog();
+            // The plug-ins hand out the same page each time: free it for the next dialog.
+            foreach (TabItem page in pages.Items) page.Content = null;
         }
 
         private void OnSongSelectionChanged(object sender, SelectionChangedEventArgs e)

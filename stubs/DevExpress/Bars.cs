@@ -1,9 +1,12 @@
-// Stand-in for DevExpress.Xpf.Bars: the bar manager shows its items on a plain toolbar above its
-// content; bars and item links only name the items and are kept as given.
+// Stand-in for DevExpress.Xpf.Bars: the bar manager shows its items on a plain toolbar docked on
+// top, its content filling the rest; a button item without content shows its command's text;
+// bars and item links only name the items and are kept as given.
+using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Windows.Input;
 using System.Windows.Markup;
 
 namespace DevExpress.Xpf.Bars
@@ -17,6 +20,14 @@ namespace DevExpress.Xpf.Bars
         public BarManager()
         {
             Header = new ToolBar { ItemsSource = _items };
+
+            var toolbar = new FrameworkElementFactory(typeof(ContentPresenter));
+            toolbar.SetValue(ContentPresenter.ContentSourceProperty, "Header");
+            toolbar.SetValue(DockPanel.DockProperty, Dock.Top);
+            var panel = new FrameworkElementFactory(typeof(DockPanel));
+            panel.AppendChild(toolbar);
+            panel.AppendChild(new FrameworkElementFactory(typeof(ContentPresenter)));
+            Template = new ControlTemplate(typeof(BarManager)) { VisualTree = panel };
         }
 
         public ObservableCollection<FrameworkElement> Items
@@ -32,6 +43,12 @@ namespace DevExpress.Xpf.Bars
 
     public class BarButtonItem : Button
     {
+        protected override void OnInitialized(EventArgs e)
+        {
+            base.OnInitialized(e);
+            var command = Command as RoutedUICommand;
+            if (Content == null && command != null) Content = command.Text;
+        }
     }
 
     public class BarCheckItem : ToggleButton

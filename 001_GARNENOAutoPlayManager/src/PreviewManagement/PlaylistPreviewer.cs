@@ -52,7 +52,7 @@ namespace GARNENO.AutoPlayManager.PreviewManagement
         public void Start()
         {
             PreviewPosition = 0;
-            Task.Factory.StartNew(DoPreview);
+            Task.Factory.StartNew(DoPreview, TaskCreationOptions.LongRunning);
         }
 
         /// <summary>
