@@ -15,12 +15,6 @@ namespace PluginTests
     {
         private static readonly DateTime Day = new DateTime(2024, 5, 6);
 
-        /// <summary>A type of an assembly the schedule loader's binder refuses.</summary>
-        [Serializable]
-        public class Foreign
-        {
-        }
-
         /// <summary>The model with a storage, as Initialize leaves it, without the options.</summary>
         private static AutoPlayManagerModel Model()
         {
@@ -39,16 +33,27 @@ namespace PluginTests
         }
 
         /// <summary>Saves the model's schedule and selects it in a second model holding another appointment.</summary>
-        private static AutoPlayManagerModel SaveAndLoad(AutoPlayManagerModel model)
+        private static AutoPlayManagerModel SaveAndLoad(AutoPlayManagerModel model, Action<string> change = null)
         {
             var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".schedule");
             try
             {
                 model.Save(file);
                 Assert.True(new FileInfo(file).Length > 0);
+                if (change != null) change(file);
                 var loaded = Model();
                 Add(loaded, "Replaced", 1, null);
-                loaded.SelectedItem = new FileDesc("test", file);
+                try
+                {
+                    loaded.SelectedItem = new FileDesc("test", file);
+                }
+                catch (Exception)
+                {
+                    // A schedule that cannot be read leaves the selection and the storage as they were.
+                    Assert.Null(loaded.SelectedItem);
+                    Assert.Equal("Replaced", loaded.Storage.Appointments.Items.Single().Subject);
+                    return null;
+                }
                 return loaded;
             }
             finally
@@ -87,12 +92,15 @@ namespace PluginTests
         }
 
         [Fact]
-        public void ScheduleHoldingARefusedTypeLoadsAsEmpty()
+        public void ScheduleThatCannotBeReadOrWrittenFails()
         {
             var model = Model();
-            Add(model, "Foreign", 8, new SchedulerObject(SchedulerObject.ObjectType.Playlist, new Foreign()));
+            Add(model, "Version", 8, new SchedulerObject(SchedulerObject.ObjectType.Playlist, new Version(1, 0)));
 
-            Assert.Empty(SaveAndLoad(model).Storage.Appointments.Items);
+            // A framework type that no schedule holds is refused, and so is a damaged file.
+            Assert.Null(SaveAndLoad(model));
+            Assert.Null(SaveAndLoad(Model(), file => File.WriteAllText(file, "no schedule")));
+            Assert.ThrowsAny<IOException>(() => model.Save(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "x.schedule")));
         }
 
         [Fact]

@@ -11,6 +11,7 @@ using GARNENO.AutoPlayManager.Options;
 using GARNENO.AutoPlayManager.Properties;
 using GARNENO.RadioStreaming;
 using GARNENO.SimpleShufflePL;
+using IxteRix.Diagnostics;
 using IxteRix.GlobalHelper;
 using IxteRix.Options;
 
@@ -47,7 +48,8 @@ namespace GARNENO.AutoPlayManager
 
         /// <summary>
         /// Takes the options' labels into the storage, reselects the schedule used last when
-        /// ReloadLastSchedule is on, and announces appointments added from now on.
+        /// ReloadLastSchedule is on (logging an error when it cannot be read), and announces
+        /// appointments added from now on.
         /// </summary>
         public void Initialize(SchedulerStorage storage)
         {
@@ -57,8 +59,15 @@ namespace GARNENO.AutoPlayManager
             foreach (var label in options.SchedulerItemLabels)
                 storage.Appointments.Labels.Add(new AppointmentLabel(label.TheColor, label.Name));
 
-            if (options.ReloadLastSchedule)
-                SelectedItem = ItemsOnDisk.FirstOrDefault(f => f.Path == Settings.Default.LastSchedule);
+            try
+            {
+                if (options.ReloadLastSchedule)
+                    SelectedItem = ItemsOnDisk.FirstOrDefault(f => f.Path == Settings.Default.LastSchedule);
+            }
+            catch (Exception ex)
+            {
+                EventLogging.Log(ex.Message, true);
+            }
 
             storage.AppointmentsInserted += OnAppointmentsInserted;
         }
@@ -104,19 +113,19 @@ namespace GARNENO.AutoPlayManager
 
         /// <summary>
         /// Setting a schedule loads it into the storage in place of what was there and remembers it
-        /// as the schedule used last.
+        /// as the schedule used last; a schedule that cannot be read throws and changes neither.
         /// </summary>
         public FileDesc SelectedItem
         {
             get { return _selectedItem; }
             set
             {
-                _selectedItem = value;
                 if (value != null)
                 {
                     Load(SchedulerItemList.StaticLoad(value.Path));
                     Settings.Default.LastSchedule = value.Path;
                 }
+                _selectedItem = value;
                 NotifyPropertyChanged("SelectedItem");
             }
         }

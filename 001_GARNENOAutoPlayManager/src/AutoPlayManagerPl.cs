@@ -109,14 +109,14 @@ namespace GARNENO.AutoPlayManager
         public static void SetEnhancedStatusVisibility(Visibility vis)
         {
             if (EnhancedStatusControl == null) return;
-            // Off the UI thread the change is queued rather than set directly.
+            // Off the UI thread the change is queued on the control's dispatcher rather than set directly.
             if (EnhancedStatusControl.CheckAccess())
             {
                 EnhancedStatusControl.Visibility = vis;
             }
             else
             {
-                var disp = Dispatcher.CurrentDispatcher;
+                var disp = EnhancedStatusControl.Dispatcher;
                 disp.BeginInvoke(new Action(() => { EnhancedStatusControl.Visibility = vis; }));
             }
         }

@@ -146,7 +146,12 @@ namespace GARNENO.AutoPlayManager {
                 DataModel.ItemsOnDisk.Add ( new FileDesc ( dialog.InputLine, fileName ) );
             }
 
-            DataModel.Save ( fileName );
+            try {
+                DataModel.Save ( fileName );
+            }
+            catch ( Exception ex ) {
+                DXMessageBox.Show ( ex.Message, Properties.Resources.str_Save, MessageBoxButton.OK, MessageBoxImage.Error );
+            }
         }
 
 

@@ -1,9 +1,11 @@
 using System.Collections.ObjectModel;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
+using DevExpress.XtraScheduler;
 
 namespace GARNENO.AutoPlayManager
 {
@@ -20,7 +22,7 @@ namespace GARNENO.AutoPlayManager
                     return bf.Deserialize(fs) as SchedulerItemList;
                 }
             }
-            catch (Exception)
+            catch (FileNotFoundException)
             {
 				return new SchedulerItemList();
             }
@@ -28,31 +30,38 @@ namespace GARNENO.AutoPlayManager
 
         public void Save(string filename)
         {
-            try
+            var bf = new BinaryFormatter();
+            using (var fs = new FileStream(filename, FileMode.Create))
             {
-                var bf = new BinaryFormatter();
-                using (var fs = new FileStream(filename, FileMode.Create))
-                {
-                    bf.Serialize(fs, this);
-                }
+                bf.Serialize(fs, this);
             }
-            catch (Exception)
-            { }
         }
 
         private sealed class RestrictedBinder : SerializationBinder
         {
-            private static readonly string[] AllowedAssemblies = { "mscorlib", "System", "System.Core", "WindowsBase", "Bass.Net", "PluginManagement" };
-            private static readonly string[] AllowedPrefixes = { "GARNENO", "IxteRix", "DevExpress" };
+            private static readonly string[] AllowedAssemblies = { "PluginManagement" };
+            private static readonly string[] AllowedPrefixes = { "GARNENO", "IxteRix" };
+            // Of the framework and DevExpress only the types a schedule holds.
+            private static readonly Type[] AllowedTypes = { typeof(Guid), typeof(List<>), typeof(ObservableCollection<>).GetNestedType("SimpleMonitor", BindingFlags.NonPublic),
+                typeof(RecurrenceInfo), typeof(RecurrenceType), typeof(WeekDays) };
 
             public override Type BindToType(string assemblyName, string typeName)
             {
-                string name = new AssemblyName(assemblyName).Name;
-                bool allowed = Array.IndexOf(AllowedAssemblies, name) >= 0
-                    || Array.Exists(AllowedPrefixes, p => name.StartsWith(p, StringComparison.OrdinalIgnoreCase));
-                if (!allowed || typeName.IndexOf("Delegate", StringComparison.Ordinal) >= 0)
+                Type type = Type.GetType(Assembly.CreateQualifiedName(assemblyName, typeName));
+                if (type == null || !IsAllowed(type) || typeName.IndexOf("Delegate", StringComparison.Ordinal) >= 0)
                     throw new SerializationException("Type not allowed: " + typeName);
-                return null;
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.HasElementType) return IsAllowed(type.GetElementType());
+                if (type.IsGenericType && !type.IsGenericTypeDefinition)
+                    return IsAllowed(type.GetGenericTypeDefinition()) && Array.TrueForAll(type.GetGenericArguments(), IsAllowed);
+                string name = type.Assembly.GetName().Name;
+                return Array.IndexOf(AllowedAssemblies, name) >= 0
+                    || Array.Exists(AllowedPrefixes, p => name.StartsWith(p, StringComparison.OrdinalIgnoreCase))
+                    || Array.IndexOf(AllowedTypes, type) >= 0;
             }
         }
     }

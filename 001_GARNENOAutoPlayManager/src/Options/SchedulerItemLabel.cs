@@ -77,12 +77,11 @@ namespace GARNENO.AutoPlayManager.Options
         #region Helpers
 
         /// <summary>
-        /// This is a shallow copy. The Rgb holder and the PropertyChanged subscribers are shared
-        /// with the copy, not duplicated.
+        /// The copy has a colour holder of its own and no PropertyChanged subscribers.
         /// </summary>
         public object Clone()
         {
-            return this.MemberwiseClone();
+            return new SchedulerItemLabel(Name, TheColor, IsDeletable);
         }
 
         [Serializable]

@@ -24,6 +24,7 @@ namespace GARNENO.AutoPlayManager.PreviewManagement
         private string _previewInfo;
         private double _previewTime;
         private double _previewLength;
+        private Task _previewTask;
 
         #endregion
 
@@ -47,12 +48,13 @@ namespace GARNENO.AutoPlayManager.PreviewManagement
 
         /// <summary>
         /// This returns at once. IsPreviewActive becomes true only after the task has created the
-        /// engine and picked the first item.
+        /// engine and picked the first item; while a task runs, a further start does nothing.
         /// </summary>
         public void Start()
         {
+            if (_previewTask != null && !_previewTask.IsCompleted) return;
             PreviewPosition = 0;
-            Task.Factory.StartNew(DoPreview, TaskCreationOptions.LongRunning);
+            _previewTask = Task.Factory.StartNew(DoPreview, TaskCreationOptions.LongRunning);
         }
 
         /// <summary>
@@ -65,7 +67,7 @@ namespace GARNENO.AutoPlayManager.PreviewManagement
             IsPreviewActive = false;
         }
 
-        private PreviewActionTypes _previewAction;
+        private int _previewAction;
 
         /// <summary>
         /// This is written from the UI thread and read by the preview thread. Each request is
@@ -73,8 +75,8 @@ namespace GARNENO.AutoPlayManager.PreviewManagement
         /// </summary>
         private PreviewActionTypes PreviewAction
         {
-            get { return _previewAction; }
-            set { _previewAction = value; NotifyPropertyChanged("PreviewAtion"); }
+            get { return (PreviewActionTypes)_previewAction; }
+            set { _previewAction = (int)value; NotifyPropertyChanged("PreviewAtion"); }
         }
 
         public bool IsPreviewActive
@@ -153,8 +155,7 @@ namespace GARNENO.AutoPlayManager.PreviewManagement
         /// </summary>
         private string NextItem(PlayList list, out Song song)
         {
-            var action = PreviewAction;
-            PreviewAction = PreviewActionTypes.None;
+            var action = (PreviewActionTypes)Interlocked.Exchange(ref _previewAction, (int)PreviewActionTypes.None);
 
             song = null;
             switch (action)
@@ -207,41 +208,47 @@ namespace GARNENO.AutoPlayManager.PreviewManagement
             PreviewAction = PreviewActionTypes.None;
             IsPreviewActive = true;
 
-            while (file != null)
+            try
             {
-                PreviewPosition = _playlist.PositionCounter;
-                PreviewInfo = song.LongTitel;
-                PreviewLength = song.DurationSeconds;
-
-                // If the file fails to open, the loop moves straight on to the next item.
-                if (TheBassEngine.OpenFile(file, this))
+                while (file != null)
                 {
-                    TheBassEngine.SetAttribute(BASSAttribute.BASS_ATTRIB_VOL, AutoPlayManagerPl.VolumeControl.PrelistenVolume);
-                    TheBassEngine.Play();
+                    PreviewPosition = _playlist.PositionCounter;
+                    PreviewInfo = song.LongTitel;
+                    PreviewLength = song.DurationSeconds;
 
-                    // Polls every 50 ms. Any pending request stops playback and removes the
-                    // current temporary copy, and NextItem then consumes the request to choose
-                    // what follows.
-                    while (TheBassEngine.IsPlaying)
+                    // If the file fails to open, the loop moves straight on to the next item.
+                    if (TheBassEngine.OpenFile(file, this))
                     {
-                        Thread.Sleep(50);
-                        if (PreviewAction != PreviewActionTypes.None)
+                        TheBassEngine.SetAttribute(BASSAttribute.BASS_ATTRIB_VOL, AutoPlayManagerPl.VolumeControl.PrelistenVolume);
+                        TheBassEngine.Play();
+
+                        // Polls every 50 ms. Any pending request stops playback and removes the
+                        // current temporary copy, and NextItem then consumes the request to choose
+                        // what follows.
+                        while (TheBassEngine.IsPlaying)
                         {
-                            TheBassEngine.Stop(BassEngine.StopReasons.Software);
-                            TheBassEngine.CloseAndDeleteFile();
-                            break;
+                            Thread.Sleep(50);
+                            if (PreviewAction != PreviewActionTypes.None)
+                            {
+                                TheBassEngine.Stop(BassEngine.StopReasons.Software);
+                                TheBassEngine.CloseAndDeleteFile();
+                                break;
+                            }
                         }
                     }
+                    file = NextItem(_playlist, out song);
                 }
-                file = NextItem(_playlist, out song);
             }
-            // The handlers are detached so the engine and the volume control no longer call into
-            // this previewer once the loop has ended.
-            TheBassEngine.PlaybackStopped -= OnBassEnginePlaybackStopped;
-            TheBassEngine.PositionChanged -= OnBassEnginePositionChanged;
-            AutoPlayManagerPl.VolumeControl.PrelistenVolumeChanged -= OnVolumeControlPrelistenVolumeChanged;
+            finally
+            {
+                // The handlers are detached so the engine and the volume control no longer call into
+                // this previewer once the loop has ended, also when a song could not be copied.
+                TheBassEngine.PlaybackStopped -= OnBassEnginePlaybackStopped;
+                TheBassEngine.PositionChanged -= OnBassEnginePositionChanged;
+                AutoPlayManagerPl.VolumeControl.PrelistenVolumeChanged -= OnVolumeControlPrelistenVolumeChanged;
 
-            IsPreviewActive = false;
+                IsPreviewActive = false;
+            }
         }
 
         /// <summary>
