@@ -47,7 +47,8 @@ namespace GARNENO.SimpleShufflePL
             // If we get no calculated duration available, calculate it now
             if (_duration != null)
             {
-                // Cached value; InsertItem resets it to null so the next call sums again.
+                // Cached value; inserting, removing and clearing reset it to null so the next call
+                // sums again.
                 return _duration.Value;
             }
 
@@ -78,12 +79,12 @@ namespace GARNENO.SimpleShufflePL
         public int GetNumArtistAppeareance(string artist)
         {
             // ReSharper disable ConvertIfStatementToReturnStatement
-            if (ArtistAppearance.ContainsKey(artist))
+            if (ArtistAppearance.ContainsKey(artist.ToUpper()))
                 // ReSharper restore ConvertIfStatementToReturnStatement
             {
-                // Keys are stored upper-cased, so only an upper-cased name finds its count; an
+                // Keys are stored upper-cased, so the name is upper-cased to find its count; an
                 // unknown artist yields 0.
-                return ArtistAppearance[artist];
+                return ArtistAppearance[artist.ToUpper()];
             }
 
             return 0;
@@ -103,6 +104,30 @@ namespace GARNENO.SimpleShufflePL
             _duration = null;
 
             AddArtistToCache(item);
+        }
+
+        /// <summary>
+        /// Removes a song; the duration is summed again and an artist with no songs left is forgotten.
+        /// </summary>
+        protected override void RemoveItem(int index)
+        {
+            string artist = this[index].Artist.ToUpper();
+            base.RemoveItem(index);
+            _duration = null;
+
+            if (--ArtistAppearance[artist] == 0)
+            {
+                ArtistAppearance.Remove(artist);
+                ArtistCache.Remove(artist);
+            }
+        }
+
+        protected override void ClearItems()
+        {
+            base.ClearItems();
+            _duration = null;
+            ArtistAppearance.Clear();
+            ArtistCache.Clear();
         }
 
         /// <summary>
