@@ -76,7 +76,7 @@ namespace GARNENO.AutoPlayManager.PreviewManagement
         private PreviewActionTypes PreviewAction
         {
             get { return (PreviewActionTypes)_previewAction; }
-            set { _previewAction = (int)value; NotifyPropertyChanged("PreviewAtion"); }
+            set { _previewAction = (int)value; NotifyPropertyChanged("PreviewAction"); }
         }
 
         public bool IsPreviewActive
@@ -91,7 +91,7 @@ namespace GARNENO.AutoPlayManager.PreviewManagement
 
         public void PreviousPlaylistItem()
         {
-            PreviewAction = PreviewActionTypes.Previuos;
+            PreviewAction = PreviewActionTypes.Previous;
         }
 
         public void NextPlaylistItem()
@@ -148,7 +148,7 @@ namespace GARNENO.AutoPlayManager.PreviewManagement
         #region Helpers
 
         /// <summary>
-        /// Reads and clears the pending request. Previuos steps back, while Next or None step
+        /// Reads and clears the pending request. Previous steps back, while Next or None step
         /// forward. Stop, or no song from the list, yields null, which ends the preview. Otherwise
         /// the song is copied to a temporary file and that path is returned, so playback uses the
         /// copy.
@@ -160,7 +160,7 @@ namespace GARNENO.AutoPlayManager.PreviewManagement
             song = null;
             switch (action)
             {
-                case PreviewActionTypes.Previuos:
+                case PreviewActionTypes.Previous:
                     song = list.GetPreviousItem();
                     break;
                 case PreviewActionTypes.Next:
@@ -185,7 +185,7 @@ namespace GARNENO.AutoPlayManager.PreviewManagement
         {
             None,
             Next,
-            Previuos,
+            Previous,
             Stop
         }
 
