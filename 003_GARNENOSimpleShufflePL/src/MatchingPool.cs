@@ -54,8 +54,8 @@ namespace GARNENO.SimpleShufflePL
 
             // Fractions are cut to whole seconds: songs of 180.6 s and 200.7 s give 381.3, stored
             // as 00:06:21.
-            double sceonds = this.Sum(song => song.DurationSeconds);
-            _duration = new TimeSpan(0, 0, (int)sceonds);
+            double seconds = this.Sum(song => song.DurationSeconds);
+            _duration = new TimeSpan(0, 0, (int)seconds);
 
             return _duration.Value;
         }
@@ -72,11 +72,11 @@ namespace GARNENO.SimpleShufflePL
         }
 
         /// <summary>
-        /// Gets the num artist appearence.
+        /// Gets the num artist appearance.
         /// </summary>
         /// <param name="artist">The artist.</param>
         /// <returns></returns>
-        public int GetNumArtistAppeareance(string artist)
+        public int GetNumArtistAppearance(string artist)
         {
             // ReSharper disable ConvertIfStatementToReturnStatement
             if (ArtistAppearance.ContainsKey(artist.ToUpper()))
@@ -164,11 +164,11 @@ namespace GARNENO.SimpleShufflePL
         /// <summary>
         /// Initializes the artist cache.
         /// </summary>
-        /// <param name="maximaAvoidance">The maximum artist avoidance.</param>
-        public void InitializeArtistCache(int maximaAvoidance = 50)
+        /// <param name="maximalAvoidance">The maximum artist avoidance.</param>
+        public void InitializeArtistCache(int maximalAvoidance = 50)
         {
             // Only the limit changes; the cache and the appearance counts are kept.
-            MaximalArtistAvoidance = maximaAvoidance;
+            MaximalArtistAvoidance = maximalAvoidance;
         }
 
         /// <summary>
