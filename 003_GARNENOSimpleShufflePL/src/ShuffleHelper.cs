@@ -9,11 +9,10 @@ namespace GARNENO.SimpleShufflePL
   {
     public static IEnumerable<String> GetGenrePool()
     {
-      var c = new Collection<String>();
       // While a designer renders the screen, the song database is not touched and an empty list is
       // returned instead.
       if (Helper.IsInDesignModeStatic) {
-        return c;
+        return new Collection<String>();
       }
       return SimpleShufflePl.TheSongDatabase.TheGenrePool;
     }
@@ -23,10 +22,9 @@ namespace GARNENO.SimpleShufflePL
     /// </summary>
     public static Collection<String> GetCategoryPool()
     {
-      var c = new Collection<String>();
       if (Helper.IsInDesignModeStatic)
       {
-        return c;
+        return new Collection<String>();
       }
       return SimpleShufflePl.TheSongDatabase.TheCategoryPool;
     }

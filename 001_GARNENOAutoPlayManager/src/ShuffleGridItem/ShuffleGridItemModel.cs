@@ -15,7 +15,7 @@ namespace GARNENO.AutoPlayManager.ShuffleGridItem
 
         public ShuffleGridItemModel(FileDesc fileDesc)
         {
-            this._fileDesc = fileDesc;
+            _fileDesc = fileDesc;
             Initialize();
         }
 
@@ -36,8 +36,7 @@ namespace GARNENO.AutoPlayManager.ShuffleGridItem
             // An empty playlist keeps Duration at zero and skips the success log.
             if (NumItems == 0)
                 return;
-            // Subtracting Duration from itself resets it to zero.
-            Duration = Duration.Subtract(Duration);
+            Duration = TimeSpan.Zero;
             foreach (ShuffleOption option
                 in AutoPlayManagerPl.SimpleShuffleWorker.OptionCollection)
             {
