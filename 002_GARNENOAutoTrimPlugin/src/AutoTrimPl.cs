@@ -17,7 +17,7 @@ using GARNENO.StandardDialogs;
 namespace GARNENO.AutoTrimPlugin
 {
 	/// <summary>
-	/// Implements an automatic sond edge trimming in a database editor.
+	/// Implements an automatic song edge trimming in a database editor.
 	/// </summary>
 	public class AutoTrimPl : PlugInBase, INotifyPropertyChanged
 	{
@@ -115,7 +115,7 @@ namespace GARNENO.AutoTrimPlugin
 		public override void UpdatUI(PluginManager.UiUpdateDelegate updateMethod)
 		{
 			// create the icon for the corresponding command
-			System.Windows.Media.Imaging.BitmapImage icon = IxteRix.GlobalHelper.Helper.LoadResourceBitmap(System.Reflection.Assembly.GetExecutingAssembly(), @"resources/sound-arrow_left.ico");
+			System.Windows.Media.Imaging.BitmapImage icon = IxteRix.GlobalHelper.Helper.LoadResourceBitmap(Assembly.GetExecutingAssembly(), @"resources/sound-arrow_left.ico");
 			// call the delegate method to register the command and its handler
 			updateMethod(new ToolbarParameter
 			{
@@ -126,7 +126,7 @@ namespace GARNENO.AutoTrimPlugin
 				UiCommand = AutoTrimPlCommands.CmdTrimLeft
 			});
 			// create the icon for the corresponding command
-			icon = IxteRix.GlobalHelper.Helper.LoadResourceBitmap(System.Reflection.Assembly.GetExecutingAssembly(), @"resources/sound-arrow_right.ico");
+			icon = IxteRix.GlobalHelper.Helper.LoadResourceBitmap(Assembly.GetExecutingAssembly(), @"resources/sound-arrow_right.ico");
 			// call the delegate method to register the command and its handler
 			updateMethod(new ToolbarParameter
 			{
@@ -137,7 +137,7 @@ namespace GARNENO.AutoTrimPlugin
 				UiCommand = AutoTrimPlCommands.CmdTrimRight
 			});
 			// create the icon for the corresponding command
-			icon = IxteRix.GlobalHelper.Helper.LoadResourceBitmap(System.Reflection.Assembly.GetExecutingAssembly(), @"resources/sound-find.ico");
+			icon = IxteRix.GlobalHelper.Helper.LoadResourceBitmap(Assembly.GetExecutingAssembly(), @"resources/sound-find.ico");
 			// call the delegate method to register the command and its handler
 			updateMethod(new ToolbarParameter
 			{
@@ -153,7 +153,7 @@ namespace GARNENO.AutoTrimPlugin
 		/// Updates the toolbar buttons.
 		/// </summary>
 		/// <param name="toolBar">The tool bar.</param>
-		/// <remarks>The AutoTrim plugin is based on commands. Therfore the method may be empty.</remarks>
+		/// <remarks>The AutoTrim plugin is based on commands. Therefore the method may be empty.</remarks>
 		public void UpdateToolbar(ToolBar toolBar)
 		{
 
@@ -223,7 +223,7 @@ namespace GARNENO.AutoTrimPlugin
 		{
 			if (!(sender is BackgroundWorker))
 				return;
-			if (!(e.Argument is System.Collections.IList))
+			if (!(e.Argument is IList))
 				return;
 
 			BackgroundWorker worker = sender as BackgroundWorker;
@@ -298,9 +298,9 @@ namespace GARNENO.AutoTrimPlugin
 			int stream = Bass.BASS_StreamCreateFile(name, 0, 0, BASSFlag.BASS_DEFAULT | BASSFlag.BASS_SAMPLE_FLOAT | BASSFlag.BASS_STREAM_PRESCAN | BASSFlag.BASS_STREAM_DECODE);
 
 			long length = Bass.BASS_ChannelGetLength(stream, BASSMode.BASS_POS_BYTES);
-			frameLength = (int)(Bass.BASS_ChannelSeconds2Bytes(stream, 0.02));
+			frameLength = (int)Bass.BASS_ChannelSeconds2Bytes(stream, 0.02);
 
-			frameCount = (int)((double)length / (double)frameLength);
+			frameCount = (int)((double)length / frameLength);
 			// Doubled because the callers step by 2, so each loop still runs frameCount times.
 			waveformLength = frameCount * 2;
 
@@ -309,7 +309,7 @@ namespace GARNENO.AutoTrimPlugin
 
 		private void PerformAutoTrimLeft(Song song)
 		{
-			GARNENO.AutoTrimPlugin.AutoTrimOptions Options = IxteRix.Options.OptionManager.Instance.Getoptions<GARNENO.AutoTrimPlugin.AutoTrimOptions>() as GARNENO.AutoTrimPlugin.AutoTrimOptions;
+			AutoTrimOptions options = OptionManager.Instance.Getoptions<AutoTrimOptions>() as AutoTrimOptions;
 
 			if (!File.Exists(song.FullPath))
 				return;
@@ -332,7 +332,7 @@ namespace GARNENO.AutoTrimPlugin
 
 				// The limit is a percentage scaled to the 0..1 level range, e.g. 5 becomes 0.05. A
 				// loud frame in either channel is enough.
-				if (level[0] > Options.IntroLimit / 100d || level[1] > Options.IntroLimit / 100d)
+				if (level[0] > options.IntroLimit / 100d || level[1] > options.IntroLimit / 100d)
 				{
 					// The position is read after the level call, so the cue lands at the end of
 					// the frame that crossed the limit.
@@ -346,7 +346,7 @@ namespace GARNENO.AutoTrimPlugin
 
 		private void PerformAutoTrimRight(Song song)
 		{
-			GARNENO.AutoTrimPlugin.AutoTrimOptions Options = IxteRix.Options.OptionManager.Instance.Getoptions<GARNENO.AutoTrimPlugin.AutoTrimOptions>() as GARNENO.AutoTrimPlugin.AutoTrimOptions;
+			AutoTrimOptions options = OptionManager.Instance.Getoptions<AutoTrimOptions>() as AutoTrimOptions;
 
 			if (!File.Exists(song.FullPath))
 				return;
@@ -369,7 +369,7 @@ namespace GARNENO.AutoTrimPlugin
 
 				Bass.BASS_ChannelGetLevel(stream, level);
 
-				if (level[0] > Options.OutroLimit / 100d || level[1] > Options.OutroLimit / 100d)
+				if (level[0] > options.OutroLimit / 100d || level[1] > options.OutroLimit / 100d)
 				{
 					// Taken after the read, so CueOut sits one frame past the start of the last
 					// loud frame. If nothing passes the limit, CueOut is left unchanged.
@@ -384,7 +384,7 @@ namespace GARNENO.AutoTrimPlugin
 
 		private void PerformAutoTrimBoth(Song song)
 		{
-			GARNENO.AutoTrimPlugin.AutoTrimOptions Options = IxteRix.Options.OptionManager.Instance.Getoptions<GARNENO.AutoTrimPlugin.AutoTrimOptions>() as GARNENO.AutoTrimPlugin.AutoTrimOptions;
+			AutoTrimOptions options = OptionManager.Instance.Getoptions<AutoTrimOptions>() as AutoTrimOptions;
 
 			if (!File.Exists(song.FullPath))
 				return;
@@ -403,7 +403,7 @@ namespace GARNENO.AutoTrimPlugin
 				// do the trim left
 				Bass.BASS_ChannelGetLevel(stream, level);
 
-				if (level[0] > Options.IntroLimit / 100d || level[1] > Options.IntroLimit / 100d)
+				if (level[0] > options.IntroLimit / 100d || level[1] > options.IntroLimit / 100d)
 				{
 					song.CueIn = Bass.BASS_ChannelBytes2Seconds(stream, Bass.BASS_ChannelGetPosition(stream));
 					break;
@@ -421,7 +421,7 @@ namespace GARNENO.AutoTrimPlugin
 
 				Bass.BASS_ChannelGetLevel(stream, level);
 
-				if (level[0] > Options.OutroLimit / 100d || level[1] > Options.OutroLimit / 100d)
+				if (level[0] > options.OutroLimit / 100d || level[1] > options.OutroLimit / 100d)
 				{
 					song.CueOut = Bass.BASS_ChannelBytes2Seconds(stream, Bass.BASS_ChannelGetPosition(stream));
 					break;
