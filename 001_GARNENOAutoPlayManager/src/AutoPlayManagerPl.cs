@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Windows.Data;
-using System.Windows.Threading;
 using DevExpress.Xpf.Grid;
 using GARNENO.AutoPlayManager.Properties;
 using GARNENO.PluginManagement;
@@ -116,8 +115,7 @@ namespace GARNENO.AutoPlayManager
             }
             else
             {
-                var disp = EnhancedStatusControl.Dispatcher;
-                disp.BeginInvoke(new Action(() => { EnhancedStatusControl.Visibility = vis; }));
+                EnhancedStatusControl.Dispatcher.BeginInvoke(new Action(() => { EnhancedStatusControl.Visibility = vis; }));
             }
         }
         public static void AddEnhancedStatusChild(UIElement element)
@@ -180,11 +178,11 @@ namespace GARNENO.AutoPlayManager
         }
         public override void UpdatUI(PluginManager.UiUpdateDelegate updateMethod)
         {
-            var img = IxteRix.GlobalHelper.Helper.LoadResourceBitmap(Assembly.GetExecutingAssembly(), @"resources/calendar_today.ico");
+            var img = Helper.LoadResourceBitmap(Assembly.GetExecutingAssembly(), @"resources/calendar_today.ico");
             var view = new AutoPlayManagerView(_playlistPool);
             Model = view.DataModel;
             updateMethod(new TabbedParameter { UniqueId = "AutoPlayManager", Header = Resources.str_Name, Icon = img, Content = view, });
-            img = IxteRix.GlobalHelper.Helper.LoadResourceBitmap(Assembly.GetExecutingAssembly(), @"resources/calendar-execute.ico");
+            img = Helper.LoadResourceBitmap(Assembly.GetExecutingAssembly(), @"resources/calendar-execute.ico");
             // The status icon's opacity follows Model.IsPlaying, so the binding only updates if
             // Model raises change notifications.
             updateMethod(new StatusParameter { ToolTip = Resources.str_AutoPlayManager, Icon = img, 

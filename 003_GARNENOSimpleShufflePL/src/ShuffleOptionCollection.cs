@@ -11,7 +11,7 @@ namespace GARNENO.SimpleShufflePL
     public class ShuffleOptionCollection : ObservableCollection<ShuffleOption>
     {
         /// <summary>
-        /// Gets a value indicating whether the documet collection is valid.
+        /// Gets a value indicating whether the document collection is valid.
         /// </summary>
         /// <value><c>true</c> if this instance can start; otherwise, <c>false</c>.</value>
         public bool CanStart

@@ -187,7 +187,7 @@ namespace GARNENO.SimpleShufflePL.Dialogs
         }
 
         /// <summary>
-        /// Cleares the option collection.
+        /// Clears the option collection.
         /// </summary>
         private void NewOptionCollection()
         {
