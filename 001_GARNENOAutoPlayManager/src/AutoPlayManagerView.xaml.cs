@@ -45,7 +45,7 @@ namespace GARNENO.AutoPlayManager {
 
             // The song-grid drag source starts disabled and is enabled only while this view is
             // visible.
-            _songGridGridToScheduleDragDropManager = new GridToScheduleDragDropManager (
+            _songGridToScheduleDragDropManager = new GridToScheduleDragDropManager (
                 ObtainSongSchedulerDataFromRow, AutoPlayManagerPl.TheSongGrid, TheScheduler, false ) {
                 IsEnabled = false
             };
@@ -63,7 +63,7 @@ namespace GARNENO.AutoPlayManager {
 
         private readonly GridToScheduleDragDropManager _playlistGridToScheduleDragDropManager;
         private readonly GridToScheduleDragDropManager _shuffleGridToScheduleDragDropManager;
-        private readonly GridToScheduleDragDropManager _songGridGridToScheduleDragDropManager;
+        private readonly GridToScheduleDragDropManager _songGridToScheduleDragDropManager;
 
 
         private void OnShowAppointmentform ( object sender, EditAppointmentFormEventArgs e ) {
@@ -340,10 +340,10 @@ namespace GARNENO.AutoPlayManager {
         private void OnVisibilityChanged ( object sender, DependencyPropertyChangedEventArgs e ) {
             // This handler can fire before the constructor assigns the drag manager, so a null
             // manager is skipped.
-            if ( _songGridGridToScheduleDragDropManager == null )
+            if ( _songGridToScheduleDragDropManager == null )
                 return;
 
-            _songGridGridToScheduleDragDropManager.IsEnabled = ( bool ) e.NewValue;
+            _songGridToScheduleDragDropManager.IsEnabled = ( bool ) e.NewValue;
             IsRulerUpdateActive = ( bool ) e.NewValue;
         }
 
